@@ -1,0 +1,133 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using SimpleJSON;
+/// <summary>
+/// One history row: the round count, the andar and bahar cards, and the last cards, each shown in
+/// dealt order.
+/// </summary>
+public class cardDetail : MonoBehaviour {
+
+    public GameObject Bahar;
+    public GameObject Andar;
+    public GameObject[] last;
+    public GameObject HistoryCount;
+    
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Each of the three fields holds a JSON object encoded as a string. Its keys are integer
+    /// positions and its values are sprite names under Resources/cards.
+    /// </summary>
+    public void UpdateCell(JSONNode n,int count)
+    {
+        HistoryCount.GetComponent<Text>().text = "" + count;
+        JSONNode SS = JSON.Parse((string)n["andar_card"]);
+        showAndarCard(SS);
+        JSONNode BB = JSON.Parse((string)n["bahar_card"]);
+        showBaharCard(BB);
+        JSONNode LL = JSON.Parse((string)n["last"]);
+        showLastCard(LL);
+    }
+    public void showAndarCard(JSONNode cards)
+    {
+        print("showAndarCard " + (string)cards);
+        // The cast throws if the parsed text is not a JSON object.
+        JSONClass s = (JSONClass)cards;
+        int[] t = new int[s.Count];
+        int p = 0;
+        foreach (KeyValuePair<string, JSONNode> c in s)
+        {
+            // Every key must be an integer string, or int.Parse throws FormatException.
+            t[p++] = int.Parse(c.Key);
+        }
+        // Insertion Sort
+        for (int i = 1; i < t.Length; i++)
+        {
+            int temp = t[i];
+            int j = i - 1;
+            while (j >= 0 && t[j] > temp)
+            {
+                t[j + 1] = t[j];
+                j = j - 1;
+            }
+            t[j + 1] = temp;
+        }
+        for (int i = 0; i < t.Length; i++)
+        {
+            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
+            // Card i goes to child i, so Andar needs at least as many children as cards. A missing
+            // sprite loads as null.
+            Andar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+        }
+
+    }
+    /// <summary>
+    /// Same steps as showAndarCard, filling Bahar's children.
+    /// </summary>
+    public void showBaharCard(JSONNode cards)
+    {
+        JSONClass s = (JSONClass)cards;
+        int[] t = new int[s.Count];
+        int p = 0;
+        foreach (KeyValuePair<string, JSONNode> c in s)
+        {
+            t[p++] = int.Parse(c.Key);
+        }
+        // Insertion Sort
+        for (int i = 1; i < t.Length; i++)
+        {
+            int temp = t[i];
+            int j = i - 1;
+            while (j >= 0 && t[j] > temp)
+            {
+                t[j + 1] = t[j];
+                j = j - 1;
+            }
+            t[j + 1] = temp;
+        }
+        for (int i = 0; i < t.Length; i++)
+        {
+            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
+            Bahar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+        }
+        
+    }
+
+    public void showLastCard(JSONNode cards)
+    {
+        JSONClass s = (JSONClass)cards;
+        int[] t = new int[s.Count];
+        int p = 0;
+        foreach (KeyValuePair<string, JSONNode> c in s)
+        {
+            t[p++] = int.Parse(c.Key);
+        }
+        // Insertion Sort
+        for (int i = 1; i < t.Length; i++)
+        {
+            int temp = t[i];
+            int j = i - 1;
+            while (j >= 0 && t[j] > temp)
+            {
+                t[j + 1] = t[j];
+                j = j - 1;
+            }
+            t[j + 1] = temp;
+        }
+        for (int i = 0; i < t.Length; i++)
+        {
+            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
+            // last must have at least as many elements as there are cards.
+            last[i].transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+        }
+    }
+}
