@@ -7,7 +7,6 @@ using System.Text;
 
 
 using System.Collections.Generic;
-using Facebook.Unity;
 
 using SimpleJSON;
 public class BottomPanel : MonoBehaviour {
@@ -190,6 +189,7 @@ public class BottomPanel : MonoBehaviour {
 		public bool isCardDistribute;
 		public Camera MainCamera;
 		private void winneranimation(int userBetCoin){
+			this.userBetCoin = userBetCoin;
 			CoinAnimation.SetActive(true);
 			CoinAnimation.GetComponent<Text>().text = "" + userBetCoin;
 			CoinAnimation.transform.position = ActualPositionAnimationText;

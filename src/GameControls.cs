@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using AssemblyCSharp;
+using SimpleJSON;
 
 /// <summary>
 /// Drives one Andar Bahar table: an offline round from a locally shuffled deck on a once-a-second
@@ -644,7 +645,7 @@ public class GameControls : MonoBehaviour {
 				// VALUE is an object keyed by card index. The keys are parsed and sorted ascending
 				// so the cards are dealt back in their original order, e.g. keys "3","1" give
 				// positions 1 then 3.
-				foreach (var pair in su){
+				foreach (KeyValuePair<string, JSONNode> pair in su){
 					sortedArray[counter++]=int.Parse(pair.Key);
 				}
 				for(int sortIndex=1;sortIndex<sortedArray.Length;sortIndex++){   //insertion sort of the card indexes
@@ -674,7 +675,7 @@ public class GameControls : MonoBehaviour {
 				var su1= (SimpleJSON.JSONClass)N["VALUE"];
 				int[] sortedArray1 = new int[su1.Count];
 				int counter1= 0;
-				foreach (var pair in su1){
+				foreach (KeyValuePair<string, JSONNode> pair in su1){
 					sortedArray1[counter1++]=int.Parse(pair.Key);
 				}
 				for(int sortIndex=1;sortIndex<sortedArray1.Length;sortIndex++){   //insertion sort of the card indexes

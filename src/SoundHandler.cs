@@ -45,6 +45,7 @@ public class SoundHandler : MonoBehaviour {
         GameController.onCoinSound += onCoinSound;
         GameController.onSelectCoinSound += onSelectCoinSound;
         GameController.onWinnerSound += onWinnerSound;
+        GameController.onBackgroundSound += onBackgroundSound;
     }
 
     public void OnDisable()
@@ -57,6 +58,7 @@ public class SoundHandler : MonoBehaviour {
         GameController.onCoinSound -= onCoinSound;
         GameController.onSelectCoinSound -= onSelectCoinSound;
         GameController.onWinnerSound -= onWinnerSound;
+        GameController.onBackgroundSound -= onBackgroundSound;
 
     }
 
@@ -147,6 +149,15 @@ public class SoundHandler : MonoBehaviour {
         {
             player.loop = false;
             player.Stop();
+        }
+	}
+
+	void onBackgroundSound(){
+        if (GameController.isSoundOn)
+        {
+            player.clip = backgroundSound;
+            player.loop = true;
+            player.Play();
         }
 	}
 

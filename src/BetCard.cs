@@ -1,0 +1,5 @@
+/// <summary>
+/// An entry of GameController.myCardList.
+/// </summary>
+public class BetCard {
+}
