@@ -59,9 +59,7 @@ public class GameServer {
 			if (!int.TryParse(form["id"], out id) || !int.TryParse(form["coin"], out coin)) {
 				return Result("0", "id and coin must be whole numbers");
 			}
-			lock (coins) {
-				coins[form["id"]] = coin;
-			}
+			coins[form["id"]] = coin;
 			Console.WriteLine("saved coin " + coin + " for id " + id);
 			return Result("1", "coin saved");
 		}

@@ -25,11 +25,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Vector2
@@ -63,11 +58,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 
@@ -100,11 +93,9 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
+		public void Play() { }
 
-		public void Play() { isPlaying = true; }
-
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 
 		public void Clear() { }
 	}

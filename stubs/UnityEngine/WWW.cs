@@ -25,9 +25,9 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		public readonly string url;
+		readonly string url;
+		byte[] bytes = new byte[0];
 		public string error;
-		public byte[] bytes = new byte[0];
 
 		public WWW(string url) : this(url, null) { }
 
