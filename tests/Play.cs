@@ -13,7 +13,8 @@ static class Play {
 		string prefs = Path.GetTempFileName();
 		File.WriteAllText(prefs, "id=7\nname=Ravi Kumar\nmobile=9876543210\nfb_image=" + fbImage + "\n");
 		Environment.SetEnvironmentVariable("APPWARP_MESSAGES", roomFeed == null ? null : Path.Combine(AppContext.BaseDirectory, roomFeed));
-		GameController.totalCoinLost = GameController.totalCoinWon = 0;
+		GameController.totalCoinLost = GameController.totalCoinWon = GameController.Coin = 0;
+		GameController.isSoundOn = true;
 		return Capture(() => Host.Start(prefs));
 	}
 
