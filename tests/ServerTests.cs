@@ -38,13 +38,11 @@ public class ServerTests {
 		Assert.Contains("Coin Lost: 50", Play.Run("key escape", "wait 10", "show QuitPanel"));
 		Assert.NotNull(GameObject.Find("RemainImg1"));
 
-		server.Stop();
-		server = StartServer();
+		string serverUrl = GameController.server_url;
 		GameController.server_url += "missing/";
 		Assert.Contains("toast: not found", Play.Run("click Close", "wait 1"));
 		Assert.NotNull(GameObject.Find("QuitPanel"));
-		server.Stop();
-		server = StartServer();
+		GameController.server_url = serverUrl;
 		Play.Run("click Close", "wait 1");
 		Assert.Equal(99950, server.coins["7"]);
 		Assert.NotNull(GameObject.Find("HomePage"));

@@ -16,8 +16,9 @@ public class GameServer {
 	public readonly Dictionary<string, int> coins = new Dictionary<string, int>();
 
 	public static void Main(string[] args) {
-		GameServer server = new GameServer(args[0], args.Length > 1 ? int.Parse(args[1]) : 8080);
-		Console.WriteLine("game server stand-in on http://localhost:" + (args.Length > 1 ? args[1] : "8080") + "/");
+		int port = args.Length > 1 ? int.Parse(args[1]) : 8080;
+		GameServer server = new GameServer(args[0], port);
+		Console.WriteLine("game server stand-in on http://localhost:" + port + "/");
 		server.Serve();
 	}
 
