@@ -277,6 +277,8 @@ public class BottomPanel : MonoBehaviour {
 					GameController.showToast((string)serverData["message"]);
 					}
 			}
+			} else {
+				GameController.showToast("your internet connection too weak. check your internet connection and try Again?");
 			}
 		}
 		public void RestartGame()

@@ -33,7 +33,7 @@ public class QuitGameScene : MonoBehaviour {
 		totalCoin.text = "Total Coin: " + PlayerPrefs.GetString ("coin");
 		lostCoin.text = "Coin Lost: " +GameController.totalCoinLost;
 		handWon.text = "Coin Wins: " + GameController.totalCoinWon;
-		loading = GameObject.Find ("loading");
+		if (loading == null) loading = GameObject.Find ("loading");
 		loading.SetActive(false);
 	}
 	// Update is called once per frame
@@ -104,6 +104,11 @@ public class QuitGameScene : MonoBehaviour {
 			else{
 				loading.SetActive(false);
 			}
+		}
+		else
+		{
+			loading.SetActive(false);
+			GameController.showToast ("your internet connection too weak. check your internet connection and try Again?");
 		}
 	}
 }

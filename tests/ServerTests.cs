@@ -7,11 +7,16 @@ using Xunit;
 
 public class ServerTests {
 
-	static GameServer StartServer() {
+	static int FreePort() {
 		var free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
 		int port = ((IPEndPoint)free.LocalEndpoint).Port;
 		free.Stop();
+		return port;
+	}
+
+	static GameServer StartServer() {
+		int port = FreePort();
 		var server = new GameServer(System.IO.Path.Combine(AppContext.BaseDirectory, "history.json"), port);
 		new Thread(server.Serve) { IsBackground = true }.Start();
 		GameController.server_url = "http://localhost:" + port + "/";
@@ -35,10 +40,14 @@ public class ServerTests {
 		Assert.Contains("cardPack(Clone): [19]\ncardPack(Clone): [28]\n", shown);
 		Assert.Contains("RemainImg3: [8]", shown);
 		Assert.Contains("andarCardCounter: 6", shown);
-		Assert.Contains("Coin Lost: 50", Play.Run("key escape", "wait 10", "show QuitPanel"));
+		Assert.Contains("Coin Lost: 50", Play.Run("key escape", "wait 10", "key escape", "show QuitPanel"));
 		Assert.NotNull(GameObject.Find("RemainImg1"));
 
 		string serverUrl = GameController.server_url;
+		GameController.server_url = "http://localhost:" + FreePort() + "/";
+		Assert.Contains("toast: your internet connection too weak", Play.Run("click Close", "wait 1"));
+		Assert.Null(GameObject.Find("loading"));
+		GameController.server_url = serverUrl;
 		GameController.server_url += "missing/";
 		Assert.Contains("toast: not found", Play.Run("click Close", "wait 1"));
 		Assert.NotNull(GameObject.Find("QuitPanel"));
