@@ -47,8 +47,7 @@ public class ServerTests {
 		GameController.server_url = "http://localhost:" + FreePort() + "/";
 		Assert.Contains("toast: your internet connection too weak", Play.Run("click Close", "wait 1"));
 		Assert.Null(GameObject.Find("loading"));
-		GameController.server_url = serverUrl;
-		GameController.server_url += "missing/";
+		GameController.server_url = serverUrl + "missing/";
 		Assert.Contains("toast: not found", Play.Run("click Close", "wait 1"));
 		Assert.NotNull(GameObject.Find("QuitPanel"));
 		GameController.server_url = serverUrl;
