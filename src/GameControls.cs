@@ -576,8 +576,8 @@ public class GameControls : MonoBehaviour {
 	
 	void onRecivedMassage(string sender, string msg) {
 		var N = JSON.Parse(msg);
-		switch ((string)N["TAG"]) {
-			case "START_DEAL":
+		switch ((string)N[Tags.TAG]) {
+			case Tags.START_DEAL:
 			BaharCounter.GetComponent<Text>().text = "";
 			AndarCounter.GetComponent<Text>().text = "";
 			lastCard=1;
@@ -585,36 +585,36 @@ public class GameControls : MonoBehaviour {
 			distribution.clearSecne();
 			EnableButtons();
 			break;
-			case "BETTING_START":
+			case Tags.BETTING_START:
 			if(GameController.ActivateGame){
 			resetOnlineGame();
 			}
 			break;
 
-			case "BETTING_STOP":
+			case Tags.BETTING_STOP:
 			if(GameController.ActivateGame){
 				StopControls ();
 				HideButtons ();
 			}
 			break;
-		case "BAHAR_CARD":                                                    /***--After refreshing(Destroying)   Cards, Player gets new Backup Cards From server---***/
+		case Tags.BAHAR_CARD:                                                    /***--After refreshing(Destroying)   Cards, Player gets new Backup Cards From server---***/
 			// The server INDEX is 0-based. The label shows INDEX+1, and the original index is
 			// passed on as the card position.
-			int countB = int.Parse(N["INDEX"])+1;
+			int countB = int.Parse(N[Tags.INDEX])+1;
 		    BaharCounter.GetComponent<Text>().text = ""+countB;
-			distribution.sendCardBahar (int.Parse(N["VALUE"]),countB-1);
+			distribution.sendCardBahar (int.Parse(N[Tags.VALUE]),countB-1);
 			GameController.playBetSound();
 			break;
-		case "ANDAR_CARD":
-			int countA = int.Parse(N["INDEX"])+1;
+		case Tags.ANDAR_CARD:
+			int countA = int.Parse(N[Tags.INDEX])+1;
 		    AndarCounter.GetComponent<Text>().text = ""+countA;
-			distribution.sendCardAndar (int.Parse(N["VALUE"]),countA-1);
+			distribution.sendCardAndar (int.Parse(N[Tags.VALUE]),countA-1);
 			GameController.playBetSound();
 			break;
-		case "TIME":                                                         /***--Same as UpdateTimer()(of OffLine game--) refresh timer according to server
+		case Tags.TIME:                                                         /***--Same as UpdateTimer()(of OffLine game--) refresh timer according to server
 		                                                                      (Last 5 seconds Game section , last 10secs  empty game window)---***/
-			timer.text =N["VALUE"]+":00";
-			int time = int.Parse(N["VALUE"]);                                 /***--Setting of TiMeR by server response--***/
+			timer.text =N[Tags.VALUE]+":00";
+			int time = int.Parse(N[Tags.VALUE]);                                 /***--Setting of TiMeR by server response--***/
 			if( time == 11){
 				GameController.playTimerSound();
 			}
@@ -628,18 +628,18 @@ public class GameControls : MonoBehaviour {
 				HideButtons();
 			}
 			break;
-		case "BACKUP_ANDAR_CARD":                                        /***--Player Gets Backup Cards Again For Already placed Bets from server--***/  
+		case Tags.BACKUP_ANDAR_CARD:                                        /***--Player Gets Backup Cards Again For Already placed Bets from server--***/  
 			GameController.showHideGameStartPanel();
 			StartCoroutine(EnableOnlineGame());
 			StartCoroutine(EnableBetButton());
 			
-			String PLAYER = N["PLAYER"];   
+			String PLAYER = N[Tags.PLAYER];   
 			print("PLAYER NAME IS "+  PLAYER);
 			// Backup cards are applied only when PLAYER matches the "mobile" value stored in
 			// PlayerPrefs. Other players' backups only trigger the panel and activation steps
 			// above.
 			if(PLAYER.Equals(PlayerPrefs.GetString("mobile"))){
-				var su= (SimpleJSON.JSONClass)N["VALUE"];
+				var su= (SimpleJSON.JSONClass)N[Tags.VALUE];
 				int[] sortedArray = new int[su.Count];
 				int counter = 0;
 				// VALUE is an object keyed by card index. The keys are parsed and sorted ascending
@@ -666,13 +666,13 @@ public class GameControls : MonoBehaviour {
 				AndarCounter.GetComponent<Text>().text=""+totalAndarBaharCard;
 			}
 			break;
-			case "BACKUP_BAHAR_CARD":
+			case Tags.BACKUP_BAHAR_CARD:
 			GameController.showHideGameStartPanel();
 			StartCoroutine(EnableOnlineGame());
-			String PLAYER1 = N["PLAYER"];  
+			String PLAYER1 = N[Tags.PLAYER];  
 			print("PLAYER NAME IS "+  PLAYER1);
 			if(PLAYER1.Equals(PlayerPrefs.GetString("mobile"))){
-				var su1= (SimpleJSON.JSONClass)N["VALUE"];
+				var su1= (SimpleJSON.JSONClass)N[Tags.VALUE];
 				int[] sortedArray1 = new int[su1.Count];
 				int counter1= 0;
 				foreach (KeyValuePair<string, JSONNode> pair in su1){
@@ -695,21 +695,21 @@ public class GameControls : MonoBehaviour {
 			}
 			break;
 
-		case "LAST_CARD1":
+		case Tags.LAST_CARD1:
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			distribution.LastCard1 (int.Parse(N["VALUE"]));
+			distribution.LastCard1 (int.Parse(N[Tags.VALUE]));
 			GameController.playBetSound();
 			isPanelDown=true;
 			break;
-		case "LAST_CARD2":
+		case Tags.LAST_CARD2:
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			distribution.LastCard2 (int.Parse(N["VALUE"]));
+			distribution.LastCard2 (int.Parse(N[Tags.VALUE]));
 			GameController.playBetSound();
 			isPanelDown=true;
 			break;
-		case "LAST_CARD3":
+		case Tags.LAST_CARD3:
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			distribution.LastCard3 (int.Parse(N["VALUE"]));
+			distribution.LastCard3 (int.Parse(N[Tags.VALUE]));
 			GameController.playBetSound();
 			isPanelDown=true;
 			StartCoroutine(ShowResetGameAnimation());
