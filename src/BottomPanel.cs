@@ -264,8 +264,8 @@ public class BottomPanel : MonoBehaviour {
 			print("response "+response);
 			JSONNode serverData = JSON.Parse (response);
 			if(serverData != null){
-				string result=(string)serverData["result"];
-				string msg=(string)serverData["message"];
+				string result=serverData["result"];
+				string msg=serverData["message"];
 				JSONNode data=serverData["data"];
 				print("result is "+result+"msg "+msg+" server data"+(string)data);
 				if(result.Equals("1"))
@@ -274,7 +274,7 @@ public class BottomPanel : MonoBehaviour {
 					}
 				else
 					{
-					GameController.showToast((string)serverData["message"]);
+					GameController.showToast(serverData["message"]);
 					}
 			}
 			} else {

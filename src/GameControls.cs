@@ -174,7 +174,7 @@ public class GameControls : MonoBehaviour {
 			
 		}else{
 			TimerStatus=true;
-			secondsCount = (float)GameController.timer;
+			secondsCount = GameController.timer;
 		}
 		// Coin and cancel totals are re-read every frame because GameController's statics change
 		// outside this class.
@@ -269,7 +269,7 @@ public class GameControls : MonoBehaviour {
 			// Even indexes go to Bahar and odd ones to Andar. Bahar got index 0 in StartGame, so
 			// the sides alternate. The counter label shows index+1, e.g. index 7 shows "8" on
 			// Andar.
-			if ((int)counter % 2 == 0) {
+			if (counter % 2 == 0) {
 				int numInt=counter+1;
 				BaharCounter.GetComponent<Text>().text=""+numInt;
 				distribution.sendCardBahar (int.Parse (totalCard [counter].ToString ()),counter);
@@ -332,7 +332,7 @@ public class GameControls : MonoBehaviour {
 		GameController.showResetGameAnimation ();
 		counter = 0;
 		isPanelDown=true;
-		secondsCount = (float)GameController.timer;
+		secondsCount = GameController.timer;
 		Invoke ("StartGame", 7f);
 		EnableButtons ();
 		BaharCounter.GetComponent<Text>().text = "";
@@ -347,7 +347,7 @@ public class GameControls : MonoBehaviour {
 	/// The deck and counter are kept, so dealing continues in the same round.
 	/// </summary>
 	void resetOffLineGame(){
-		secondsCount = (float)GameController.timer;
+		secondsCount = GameController.timer;
 		timer.text = (int)secondsCount +":00";
 
 		EnableButtons ();
@@ -657,7 +657,7 @@ public class GameControls : MonoBehaviour {
 					sortedArray[j+1]=toSort;
 				}
 				for(int i=0;i<sortedArray.Length;i++){
-					distribution.sendCardAndar (int.Parse((string)su [sortedArray[i].ToString()]),sortedArray[i]);
+					distribution.sendCardAndar (int.Parse(su [sortedArray[i].ToString()]),sortedArray[i]);
 				}
 				// The Andar label shows twice the number of Andar cards received. The Bahar backup
 				// label shows that value plus one, because both sides alternate from the same
@@ -688,7 +688,7 @@ public class GameControls : MonoBehaviour {
 				}
 				for(int i=0;i<sortedArray1.Length;i++){
 						print("sort "+sortedArray1[i]+"  : "+(string)su1 [sortedArray1[i].ToString()]);
-					distribution.sendCardBahar (int.Parse((string)su1 [sortedArray1[i].ToString()]),sortedArray1[i]);
+					distribution.sendCardBahar (int.Parse(su1 [sortedArray1[i].ToString()]),sortedArray1[i]);
 				}
 				int coutT=totalAndarBaharCard+1;
 				BaharCounter.GetComponent<Text>().text=""+coutT;

@@ -61,7 +61,7 @@ public class GameState : MonoBehaviour {
 					loading.SetActive(false);
 					GameController.showToast(" "+msg);
 					for(int i=0;i<json.Count;i++){
-						GameObject gobj=(GameObject)Instantiate(cell);
+						GameObject gobj=Instantiate(cell);
 						gobj.transform.SetParent(Container.transform);
 						gobj.transform.localScale = new Vector3 (1f, 1f, 1f);
 						// The second argument counts down from 10 per row: 10 for the first entry,

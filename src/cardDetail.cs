@@ -30,11 +30,11 @@ public class cardDetail : MonoBehaviour {
     public void UpdateCell(JSONNode n,int count)
     {
         HistoryCount.GetComponent<Text>().text = "" + count;
-        JSONNode SS = JSON.Parse((string)n["andar_card"]);
+        JSONNode SS = JSON.Parse(n["andar_card"]);
         showAndarCard(SS);
-        JSONNode BB = JSON.Parse((string)n["bahar_card"]);
+        JSONNode BB = JSON.Parse(n["bahar_card"]);
         showBaharCard(BB);
-        JSONNode LL = JSON.Parse((string)n["last"]);
+        JSONNode LL = JSON.Parse(n["last"]);
         showLastCard(LL);
     }
     public void showAndarCard(JSONNode cards)
