@@ -249,8 +249,7 @@ public class BottomPanel : MonoBehaviour {
 		public TextAsset asset;
 		public void sendCoin(int betcoin){
 
-		string xyz=PlayerPrefs.GetString("id");
-		int userId= int.Parse(xyz);
+		int userId= int.Parse(PlayerPrefs.GetString("id"));
 		WWWForm form = new WWWForm();
         form.AddField("id", userId);
 		form.AddField("coin", betcoin);
@@ -289,9 +288,9 @@ public class BottomPanel : MonoBehaviour {
 			print ("clearSecne working ");
 			GameController.myCardList.Clear();
 			GameObject baharCounter = GameObject.Find("baharCardCounter");
-			baharCounter.GetComponent<Text>().text = ""+"";
+			baharCounter.GetComponent<Text>().text = "";
 			GameObject andarCounter = GameObject.Find("andarCardCounter");
-			andarCounter.GetComponent<Text>().text = ""+"";
+			andarCounter.GetComponent<Text>().text = "";
 			RemainingCard1.SetActive(false);
 			RemainingCard2.SetActive(false);
 			RemainingCard3.SetActive(false);

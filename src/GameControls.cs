@@ -137,8 +137,7 @@ public class GameControls : MonoBehaviour {
 		InvokeRepeating("UpdateTimer", 0f, 1F);
 		distribution.sendCardBahar(int.Parse(totalCard[counter].ToString()),counter);
 		StartCoroutine(EnableBetButton());
-		int numInt=counter+1;
-		BaharCounter.GetComponent<Text>().text=""+numInt;
+		BaharCounter.GetComponent<Text>().text=""+(counter+1);
 		counter+=1;
 	}
 	IEnumerator EnableBetButton(){
@@ -270,12 +269,10 @@ public class GameControls : MonoBehaviour {
 			// the sides alternate. The counter label shows index+1, e.g. index 7 shows "8" on
 			// Andar.
 			if (counter % 2 == 0) {
-				int numInt=counter+1;
-				BaharCounter.GetComponent<Text>().text=""+numInt;
+				BaharCounter.GetComponent<Text>().text=""+(counter+1);
 				distribution.sendCardBahar (int.Parse (totalCard [counter].ToString ()),counter);
 			} else {
-				int numInt=counter+1;
-				AndarCounter.GetComponent<Text>().text=""+numInt;
+				AndarCounter.GetComponent<Text>().text=""+(counter+1);
 				distribution.sendCardAndar (int.Parse (totalCard [counter].ToString ()),counter);
 			}
 			// Once index 48 is dealt, the countdown stops. After 5 s the last three cards come one
@@ -690,8 +687,7 @@ public class GameControls : MonoBehaviour {
 						print("sort "+sortedArray1[i]+"  : "+(string)su1 [sortedArray1[i].ToString()]);
 					distribution.sendCardBahar (int.Parse(su1 [sortedArray1[i].ToString()]),sortedArray1[i]);
 				}
-				int coutT=totalAndarBaharCard+1;
-				BaharCounter.GetComponent<Text>().text=""+coutT;
+				BaharCounter.GetComponent<Text>().text=""+(totalAndarBaharCard+1);
 			}
 			break;
 

@@ -53,8 +53,7 @@ public class QuitGameScene : MonoBehaviour {
 		print ("table type is " + TableType);
 		if (TableType.Equals("private")) 
 		{
-			int coin_Int = int.Parse (PlayerPrefs.GetString("coin")) ;
-			sendCoin (coin_Int);
+			sendCoin (int.Parse (PlayerPrefs.GetString("coin")));
 		} 
 		else if (TableType.Equals("public")) 
 		{

@@ -30,12 +30,9 @@ public class cardDetail : MonoBehaviour {
     public void UpdateCell(JSONNode n,int count)
     {
         HistoryCount.GetComponent<Text>().text = "" + count;
-        JSONNode SS = JSON.Parse(n["andar_card"]);
-        showAndarCard(SS);
-        JSONNode BB = JSON.Parse(n["bahar_card"]);
-        showBaharCard(BB);
-        JSONNode LL = JSON.Parse(n["last"]);
-        showLastCard(LL);
+        showAndarCard(JSON.Parse(n["andar_card"]));
+        showBaharCard(JSON.Parse(n["bahar_card"]));
+        showLastCard(JSON.Parse(n["last"]));
     }
     public void showAndarCard(JSONNode cards)
     {
