@@ -56,8 +56,8 @@ public class GameControls : MonoBehaviour {
 	public Text CancelText;
 	GameObject[] crossImg;
 	int counter = 0;
-	GameObject distance;
-	GameObject center;
+	GameObject startMarker;
+	GameObject endMarker;
 	private GameObject AndarCounter;
 	private GameObject BaharCounter;
 	public GameObject TimerHolder;
@@ -85,8 +85,8 @@ public class GameControls : MonoBehaviour {
 		totalCoin.text = "" + GameController.totalAvailCoin;
 		Application.runInBackground = true;
 		distribution = GameObject.Find ("BottomPanel").GetComponent<BottomPanel> ();
-		distance= GameObject.Find ("start");
-		center= GameObject.Find ("end");
+		startMarker= GameObject.Find ("start");
+		endMarker= GameObject.Find ("end");
 		GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
 		int i = 0;
 		foreach (GameObject card in cards) {
@@ -252,7 +252,7 @@ public class GameControls : MonoBehaviour {
 			
 		} else {
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, center.transform.position.y, panel.transform.position.z), 1);
+			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, endMarker.transform.position.y, panel.transform.position.z), 1);
 			StartCoroutine(PanelMoveDown());
 		}
 
@@ -350,7 +350,7 @@ public class GameControls : MonoBehaviour {
 		EnableButtons ();
 		if (isPanelDown) {
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, distance.transform.position.y, panel.transform.position.z), 1);
+			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, startMarker.transform.position.y, panel.transform.position.z), 1);
 			StartCoroutine(PanelMoveUp());
 		} 
 	}
@@ -360,7 +360,7 @@ public class GameControls : MonoBehaviour {
 		EnableButtons ();
 		if (isPanelDown) {
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, distance.transform.position.y, panel.transform.position.z), 1);
+			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, startMarker.transform.position.y, panel.transform.position.z), 1);
 			StartCoroutine(PanelMoveUp());
 		} 
 
@@ -378,9 +378,9 @@ public class GameControls : MonoBehaviour {
 		ApplyBetBtn.SetActive(false);
 		// Objects tagged "Card" here are also the bet buttons. Their Button components are
 		// disabled along with the coin buttons, so no bet can be placed until EnableButtons.
-		GameObject[] coins = GameObject.FindGameObjectsWithTag ("Card");
-		foreach (GameObject coin in coins) {
-			coin.GetComponent <Button>().enabled=false;
+		GameObject[] cards = GameObject.FindGameObjectsWithTag ("Card");
+		foreach (GameObject card in cards) {
+			card.GetComponent <Button>().enabled=false;
 		}
 		GameObject[] coinButtons = GameObject.FindGameObjectsWithTag ("coinButton");
 		foreach (GameObject coinButton in coinButtons) {
@@ -398,9 +398,9 @@ public class GameControls : MonoBehaviour {
 		foreach (GameObject coinButton in coinButtons) {
 			coinButton.GetComponent<Button>().enabled=true;
 		}
-		GameObject[] coins = GameObject.FindGameObjectsWithTag ("Card");
-		foreach (GameObject coin in coins) {
-			coin.GetComponent <Button>().enabled=true;
+		GameObject[] cards = GameObject.FindGameObjectsWithTag ("Card");
+		foreach (GameObject card in cards) {
+			card.GetComponent <Button>().enabled=true;
 		}
 	}
 
@@ -423,11 +423,11 @@ public class GameControls : MonoBehaviour {
 	public void ApplyBet(){
 		if (isPanelDown) {
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, distance.transform.position.y, panel.transform.position.z), 1);
+			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, startMarker.transform.position.y, panel.transform.position.z), 1);
 			StartCoroutine(PanelMoveUp());
 		} else {
 			ApplyBetBtn.GetComponent <Button>().enabled=false;
-			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, center.transform.position.y, panel.transform.position.z), 1);
+			iTween.MoveTo (panel, new Vector3 (panel.transform.position.x, endMarker.transform.position.y, panel.transform.position.z), 1);
 			StartCoroutine(PanelMoveDown());
 		}
 
@@ -636,14 +636,14 @@ public class GameControls : MonoBehaviour {
 			// PlayerPrefs. Other players' backups only trigger the panel and activation steps
 			// above.
 			if(PLAYER.Equals(PlayerPrefs.GetString("mobile"))){
-				var su= (SimpleJSON.JSONClass)N[Tags.VALUE];
-				int[] sortedArray = new int[su.Count];
-				int counter = 0;
+				var andarCards= (SimpleJSON.JSONClass)N[Tags.VALUE];
+				int[] sortedArray = new int[andarCards.Count];
+				int keyIndex = 0;
 				// VALUE is an object keyed by card index. The keys are parsed and sorted ascending
 				// so the cards are dealt back in their original order, e.g. keys "3","1" give
 				// positions 1 then 3.
-				foreach (KeyValuePair<string, JSONNode> pair in su){
-					sortedArray[counter++]=int.Parse(pair.Key);
+				foreach (KeyValuePair<string, JSONNode> pair in andarCards){
+					sortedArray[keyIndex++]=int.Parse(pair.Key);
 				}
 				for(int sortIndex=1;sortIndex<sortedArray.Length;sortIndex++){   //insertion sort of the card indexes
 					int toSort=sortedArray[sortIndex];
@@ -654,12 +654,12 @@ public class GameControls : MonoBehaviour {
 					sortedArray[j+1]=toSort;
 				}
 				for(int i=0;i<sortedArray.Length;i++){
-					distribution.sendCardAndar (int.Parse(su [sortedArray[i].ToString()]),sortedArray[i]);
+					distribution.sendCardAndar (int.Parse(andarCards [sortedArray[i].ToString()]),sortedArray[i]);
 				}
 				// The Andar label shows twice the number of Andar cards received. The Bahar backup
 				// label shows that value plus one, because both sides alternate from the same
 				// index count.
-				totalAndarBaharCard=su.Count*2;
+				totalAndarBaharCard=andarCards.Count*2;
 				AndarCounter.GetComponent<Text>().text=""+totalAndarBaharCard;
 			}
 			break;
@@ -669,11 +669,11 @@ public class GameControls : MonoBehaviour {
 			String PLAYER1 = N[Tags.PLAYER];  
 			print("PLAYER NAME IS "+  PLAYER1);
 			if(PLAYER1.Equals(PlayerPrefs.GetString("mobile"))){
-				var su1= (SimpleJSON.JSONClass)N[Tags.VALUE];
-				int[] sortedArray1 = new int[su1.Count];
-				int counter1= 0;
-				foreach (KeyValuePair<string, JSONNode> pair in su1){
-					sortedArray1[counter1++]=int.Parse(pair.Key);
+				var baharCards= (SimpleJSON.JSONClass)N[Tags.VALUE];
+				int[] sortedArray1 = new int[baharCards.Count];
+				int keyIndex1= 0;
+				foreach (KeyValuePair<string, JSONNode> pair in baharCards){
+					sortedArray1[keyIndex1++]=int.Parse(pair.Key);
 				}
 				for(int sortIndex=1;sortIndex<sortedArray1.Length;sortIndex++){   //insertion sort of the card indexes
 					int toSort=sortedArray1[sortIndex];
@@ -684,8 +684,8 @@ public class GameControls : MonoBehaviour {
 					sortedArray1[j+1]=toSort;
 				}
 				for(int i=0;i<sortedArray1.Length;i++){
-						print("sort "+sortedArray1[i]+"  : "+(string)su1 [sortedArray1[i].ToString()]);
-					distribution.sendCardBahar (int.Parse(su1 [sortedArray1[i].ToString()]),sortedArray1[i]);
+						print("sort "+sortedArray1[i]+"  : "+(string)baharCards [sortedArray1[i].ToString()]);
+					distribution.sendCardBahar (int.Parse(baharCards [sortedArray1[i].ToString()]),sortedArray1[i]);
 				}
 				BaharCounter.GetComponent<Text>().text=""+(totalAndarBaharCard+1);
 			}

@@ -85,12 +85,12 @@ public class QuitGameScene : MonoBehaviour {
 			if(dictionary != null)
 			{
 				
-				string Result = dictionary["result"];
-				string message1 = dictionary["message"];
+				string result = dictionary["result"];
+				string message = dictionary["message"];
 				var serverData = dictionary ["data"];
 				loading.SetActive(false);
-				print ("result is " + Result+"msg "+message1 + " server data" + serverData);
-				if (Result.Equals ("1")) 
+				print ("result is " + result+"msg "+message + " server data" + serverData);
+				if (result.Equals ("1")) 
 				{
 					SceneManager.LoadSceneAsync("HomeScene");
 					GameController.showToast("coin saved");

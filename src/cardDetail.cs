@@ -38,32 +38,32 @@ public class cardDetail : MonoBehaviour {
     {
         print("showAndarCard " + (string)cards);
         // The cast throws if the parsed text is not a JSON object.
-        JSONClass s = (JSONClass)cards;
-        int[] t = new int[s.Count];
-        int p = 0;
-        foreach (KeyValuePair<string, JSONNode> c in s)
+        JSONClass cardsByPosition = (JSONClass)cards;
+        int[] positions = new int[cardsByPosition.Count];
+        int count = 0;
+        foreach (KeyValuePair<string, JSONNode> pair in cardsByPosition)
         {
             // Every key must be an integer string, or int.Parse throws FormatException.
-            t[p++] = int.Parse(c.Key);
+            positions[count++] = int.Parse(pair.Key);
         }
         // Insertion Sort
-        for (int i = 1; i < t.Length; i++)
+        for (int i = 1; i < positions.Length; i++)
         {
-            int temp = t[i];
+            int temp = positions[i];
             int j = i - 1;
-            while (j >= 0 && t[j] > temp)
+            while (j >= 0 && positions[j] > temp)
             {
-                t[j + 1] = t[j];
+                positions[j + 1] = positions[j];
                 j = j - 1;
             }
-            t[j + 1] = temp;
+            positions[j + 1] = temp;
         }
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positions.Length; i++)
         {
-            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
+            print("sort " + positions[i] + "  : " + (string)cardsByPosition[positions[i].ToString()]);
             // Card i goes to child i, so Andar needs at least as many children as cards. A missing
             // sprite loads as null.
-            Andar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+            Andar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)cardsByPosition[positions[i].ToString()]);
         }
 
     }
@@ -72,59 +72,59 @@ public class cardDetail : MonoBehaviour {
     /// </summary>
     public void showBaharCard(JSONNode cards)
     {
-        JSONClass s = (JSONClass)cards;
-        int[] t = new int[s.Count];
-        int p = 0;
-        foreach (KeyValuePair<string, JSONNode> c in s)
+        JSONClass cardsByPosition = (JSONClass)cards;
+        int[] positions = new int[cardsByPosition.Count];
+        int count = 0;
+        foreach (KeyValuePair<string, JSONNode> pair in cardsByPosition)
         {
-            t[p++] = int.Parse(c.Key);
+            positions[count++] = int.Parse(pair.Key);
         }
         // Insertion Sort
-        for (int i = 1; i < t.Length; i++)
+        for (int i = 1; i < positions.Length; i++)
         {
-            int temp = t[i];
+            int temp = positions[i];
             int j = i - 1;
-            while (j >= 0 && t[j] > temp)
+            while (j >= 0 && positions[j] > temp)
             {
-                t[j + 1] = t[j];
+                positions[j + 1] = positions[j];
                 j = j - 1;
             }
-            t[j + 1] = temp;
+            positions[j + 1] = temp;
         }
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positions.Length; i++)
         {
-            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
-            Bahar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+            print("sort " + positions[i] + "  : " + (string)cardsByPosition[positions[i].ToString()]);
+            Bahar.transform.GetChild(i).transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)cardsByPosition[positions[i].ToString()]);
         }
         
     }
 
     public void showLastCard(JSONNode cards)
     {
-        JSONClass s = (JSONClass)cards;
-        int[] t = new int[s.Count];
-        int p = 0;
-        foreach (KeyValuePair<string, JSONNode> c in s)
+        JSONClass cardsByPosition = (JSONClass)cards;
+        int[] positions = new int[cardsByPosition.Count];
+        int count = 0;
+        foreach (KeyValuePair<string, JSONNode> pair in cardsByPosition)
         {
-            t[p++] = int.Parse(c.Key);
+            positions[count++] = int.Parse(pair.Key);
         }
         // Insertion Sort
-        for (int i = 1; i < t.Length; i++)
+        for (int i = 1; i < positions.Length; i++)
         {
-            int temp = t[i];
+            int temp = positions[i];
             int j = i - 1;
-            while (j >= 0 && t[j] > temp)
+            while (j >= 0 && positions[j] > temp)
             {
-                t[j + 1] = t[j];
+                positions[j + 1] = positions[j];
                 j = j - 1;
             }
-            t[j + 1] = temp;
+            positions[j + 1] = temp;
         }
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < positions.Length; i++)
         {
-            print("sort " + t[i] + "  : " + (string)s[t[i].ToString()]);
+            print("sort " + positions[i] + "  : " + (string)cardsByPosition[positions[i].ToString()]);
             // last must have at least as many elements as there are cards.
-            last[i].transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)s[t[i].ToString()]);
+            last[i].transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("cards/" + (string)cardsByPosition[positions[i].ToString()]);
         }
     }
 }
