@@ -114,7 +114,7 @@ public class GameControls : MonoBehaviour {
 	private void StartNewGame() {
 		startNewgamePanel.SetActive(true);
 		GameController.showNewGameStartPanel ();
-		Invoke("StartGame",5f);
+		Invoke("StartGame",GameController.newGameTime);
 	}
 	private void StartGame(){
 		totalCard.Clear ();
